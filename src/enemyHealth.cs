@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class enemyHealth : MonoBehaviour {
+	
+	/// <summary>
+	/// This is static, so one value is shared by every enemy; each Awake resets it and a kill
+	/// refills it. With 100 health and Damage 30, the fourth hit kills.
+	/// </summary>
+	public static int currentHealth;
+	
+	public int Damage;
+	public int MaxHealth=100;
+	public static int enemyHitted;
+	
+	// Use this for initialization
+	void Start () {
+
+		enemyHitted=0;
+		
+		
+	}
+	
+	void Awake(){
+		
+		
+		
+		currentHealth=MaxHealth;
+		
+		
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+public	void GetDamage(){
+	enemyHitted++;
+	if(currentHealth>0){
+			currentHealth-=Damage;
+		
+		
+		
+		if(currentHealth<=0){
+			
+			currentHealth=MaxHealth;
+			gameObject.SendMessage("IsDeadTrue",SendMessageOptions.DontRequireReceiver);
+			
+			Destroy(gameObject,1f);
+		Debug.Log("Enemy is DEAD");
+		
+	}
+	}
+	}
+}
