@@ -28,8 +28,8 @@ public class PlayerMovement : MonoBehaviour {
 		 // Everything here runs only at a scale of exactly 1. The panels opened below drop it to
 		 // 0.75, which freezes movement until a button restores 1.
 		 if (Time.timeScale==1){
-			// In this class only Start sets canLoad and canContinue true, so each panel opens once
-			// per scene load. These indices are also in the wave list, so both panels open in the
+			// Start and PlayerNextPosition set canLoad and canContinue true, so each panel opens once
+			// per waypoint. These indices are also in the wave list, so both panels open in the
 			// same frame.
 			if(index==6||index==12||index==18||index==26||index==30||index==36||index==40||index==46)
 			if(canLoad){
@@ -117,6 +117,8 @@ public class PlayerMovement : MonoBehaviour {
 	 /// </summary>
 	 public void PlayerNextPosition(){
 	  index++;
+	  canLoad=true;
+	  canContinue=true;
 	  currentPosition=targets[index].transform.position;
 	  playerMoved=true;
 	  scope=true;
