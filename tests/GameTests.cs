@@ -54,14 +54,14 @@ public class GameTests {
 		Transform gun = GameObject.Find("Marine_Troop_gun_start").transform, rifle = GameObject.Find("Marine_Troop_rifle_start").transform;
 		Vector3 gunStart = gun.position, rifleStart = rifle.position;
 		List<float> gunX = new List<float>(), rifleZ = new List<float>();
-		for (int i = 0; i < 48; i++) {
-			Do("wait 0.25");
+		for (int i = 0; i < 720; i++) {
+			Do("wait 0.01");
 			gunX.Add(gun.position.x - gunStart.x);
 			rifleZ.Add(rifle.position.z - rifleStart.z);
 			Assert.Equal(gunStart.z, gun.position.z);
 			Assert.Equal(rifleStart.x, rifle.position.x);
 		}
-		Assert.Equal(0.375f, gunX[0], 0.001f);
+		Assert.Equal(1.5f, gunX[59], 0.001f);
 		Assert.InRange(gunX.Max(), 3, 6);
 		Assert.InRange(rifleZ.Max(), 3, 6);
 		Assert.True(gunX.Min() < 0 && rifleZ.Min() < 0);
