@@ -42,11 +42,14 @@ public class WeaponManager : MonoBehaviour {
 		nextShot=fireRate;
 		GameObject plyr=GameObject.FindGameObjectWithTag("Player");
 		GameObject target=null;
+		float nearest=0;
 		foreach(GameObject enmy in GameObject.FindGameObjectsWithTag("Enemy")){
 			float dist=Vector3.Distance(enmy.transform.position,plyr.transform.position);
 			if(!enmy.GetComponent<EnemyMovement>().isDead&&Vector3.Angle(plyr.transform.forward,enmy.transform.position-plyr.transform.position)<aimAngle
-			   &&(target==null||dist<Vector3.Distance(target.transform.position,plyr.transform.position)))
+			   &&(target==null||dist<nearest)){
 				target=enmy;
+				nearest=dist;
+			}
 		}
 		if(target!=null)
 			target.SendMessage("GetDamage",SendMessageOptions.DontRequireReceiver);
