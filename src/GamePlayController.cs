@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Routes the in-game NGUI buttons. Time.timeScale doubles as the state flag: exactly 1 means live
 /// play. Menus set 0.9 or 0.75, which keeps time running but makes every gameplay input below
-/// ignore the press.
+/// ignore the press; releasing the shoot button still stops the fire.
 /// </summary>
 public class GamePlayController : MonoBehaviour {
 
@@ -61,7 +61,7 @@ public class GamePlayController : MonoBehaviour {
 	  }
 	
 	/// <summary>
-	/// Sends Shoot on press and stopShoot on release, but only during live play.
+	/// Sends Shoot on press during live play, and stopShoot on any release.
 	/// </summary>
 	void myPress(GameObject goTemp,bool shootState){
 		if(shootState){
@@ -69,7 +69,7 @@ public class GamePlayController : MonoBehaviour {
 		weaponManager.SendMessage("Shoot",SendMessageOptions.DontRequireReceiver);
 		}
 		else if(!shootState){
-		if(goTemp.name==shootButton.name&&Time.timeScale==1)
+		if(goTemp.name==shootButton.name)
 		weaponManager.SendMessage("stopShoot",SendMessageOptions.DontRequireReceiver);}
 		}
 	

@@ -36,8 +36,8 @@ public class WeaponManager : MonoBehaviour {
 		shooting=false;
 	}
 
-	// Hits the nearest living soldier that the player faces. enemyHealth's health is shared, so a
-	// dead soldier is passed by.
+	// Hits the nearest living soldier that the player faces. A dead soldier stays for a second with
+	// its health refilled, so it is passed by.
 	void Fire(){
 		nextShot=fireRate;
 		GameObject plyr=GameObject.FindGameObjectWithTag("Player");

@@ -3,10 +3,10 @@ using UnityEngine;
 public class enemyHealth : MonoBehaviour {
 	
 	/// <summary>
-	/// This is static, so one value is shared by every enemy; each Awake resets it and a kill
-	/// refills it. With 100 health and Damage 30, the fourth hit kills.
+	/// Each enemy's own health; Awake fills it and a kill refills it. With 100 health and Damage 30,
+	/// the fourth hit kills.
 	/// </summary>
-	public static int currentHealth;
+	public int currentHealth;
 	
 	public int Damage;
 	public int MaxHealth=100;

@@ -22,6 +22,7 @@ public class GameTests {
 	static bool Open(string name) { return GameObject.Find(name) != null; }
 	static float View() { return GameObject.Find("Camera").GetComponent<Camera>().fieldOfView; }
 	static void Play() { Do("click startButton", "wait 4", "click tapToPlay"); }
+	static int Health(int soldier) { return GameObject.Find("Soldier" + soldier).GetComponent<enemyHealth>().currentHealth; }
 	static void Kill(int soldier) { Do("look Soldier" + soldier, "press shootButton", "wait 2", "release shootButton"); }
 	int Printed(string line) { return printed.ToString().Split('\n').Count(l => l.Trim() == line); }
 
@@ -94,16 +95,18 @@ public class GameTests {
 		GameObject.Find("Player").transform.LookAt(new Vector3(0, 0, -20));
 		Do("press shootButton", "wait 1", "release shootButton");
 		Assert.Equal(0, enemyHealth.enemyHitted);
-		Do("look Soldier0", "press shootButton", "release shootButton", "wait 1");
+		Do("look Soldier0", "press shootButton", "click pauseButton", "release shootButton", "click resumeButton", "wait 1");
 		Assert.Equal(1, enemyHealth.enemyHitted);
-		Assert.Equal(70, enemyHealth.currentHealth);
+		Do("look Soldier1", "press shootButton", "release shootButton");
+		Assert.Equal(70, Health(0));
+		Assert.Equal(70, Health(1));
 	}
 
 	[Fact]
 	public void FourthHitKillsAndTheSoldierIsGoneASecondLater() {
 		Play();
 		Do("look Soldier0", "press shootButton", "wait 1.2");
-		Assert.Equal(10, enemyHealth.currentHealth);
+		Assert.Equal(10, Health(0));
 		Do("wait 0.4", "release shootButton");
 		Assert.Equal(1, Printed("Enemy is DEAD"));
 		Assert.Equal(1, PlayerPrefs.GetInt("KilledEnemy"));
