@@ -56,7 +56,7 @@ public class PlayerHealth : MonoBehaviour {
 
             if (Mathf.Ceil(health) == 0)
             {
-                Time.timeScale = (float)(0.75);
+                Time.timeScale = 0.75f;
                 gameOverPanel.SetActive(true);
                 gamePanel.SetActive(false);
                 AdsManager.SendMessage("ShowHeyZap", SendMessageOptions.DontRequireReceiver);
