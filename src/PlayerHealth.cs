@@ -22,7 +22,7 @@ public class PlayerHealth : MonoBehaviour {
     {
         AdsManager = GameObject.FindGameObjectWithTag("AdManager");
         maxHealth = 45;
-        health = 45;
+        health = maxHealth;
         tempTime = 0;
         timeToDec = 2.0f;
 
@@ -50,7 +50,7 @@ public class PlayerHealth : MonoBehaviour {
                     tempTime = 0;
 
                     // Update the health slider's value based on the player's health.
-                    slider.sliderValue = health / 45;
+                    slider.sliderValue = health / maxHealth;
                 }
             }
 
