@@ -45,10 +45,9 @@ public class MainMenuEnemyMovement : MonoBehaviour {
 		if(transform.name=="Marine_Troop_gun_start"){
 		
 					if(left){
-					float tst=Vector3.Distance(transform.position,Pos2);
 						// MoveTowards never overshoots, so the 0.01 distance is actually reached
 						// and the direction flips.
-						if(tst>0.01f){
+						if(Vector3.Distance(transform.position,Pos2)>0.01f){
 					transform.position=Vector3.MoveTowards(transform.position,Pos2, Time.deltaTime*1.5f);
 							transform.LookAt(Pos2);
 							
@@ -61,8 +60,7 @@ public class MainMenuEnemyMovement : MonoBehaviour {
 							}
 					}
 					else{
-						float tst=Vector3.Distance(transform.position,Pos3);
-						if(tst>0.01f){
+						if(Vector3.Distance(transform.position,Pos3)>0.01f){
 					
 					transform.position=Vector3.MoveTowards(transform.position,Pos3, Time.deltaTime*1.5f);
 						transform.LookAt(Pos3);
@@ -89,8 +87,7 @@ public class MainMenuEnemyMovement : MonoBehaviour {
 		
 		if(transform.name=="Marine_Troop_rifle_start"){
 			if(right){
-				float tst=Vector3.Distance(transform.position,Pos4);
-				if(tst>0.01f){
+				if(Vector3.Distance(transform.position,Pos4)>0.01f){
 					transform.position=Vector3.MoveTowards(transform.position,Pos4, Time.deltaTime*1.5f);
 					transform.LookAt(Pos4);
 				
@@ -104,8 +101,7 @@ public class MainMenuEnemyMovement : MonoBehaviour {
 					}
 			}
 			else{
-				float tst=Vector3.Distance(transform.position,Pos5);
-				if(tst>0.01f){
+				if(Vector3.Distance(transform.position,Pos5)>0.01f){
 					transform.position=Vector3.MoveTowards(transform.position,Pos5, Time.deltaTime*1.5f);
 					transform.LookAt(Pos5);
 					
